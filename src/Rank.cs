@@ -32,6 +32,8 @@ public class Rank : MonoBehaviour {
 			{
 			PlayerRank = Rankadded+1;
 			TU.Player_Rank(PlayerRank);
+			TU.finish = true;
+			TU.checktask();
 			}
 			Rankadded ++;
 			}
