@@ -154,7 +154,7 @@ public class Game
             line += c is Graphic g && !g.color.Equals(Color.white) ? " colour=" + g.color.r + "," + g.color.g + "," + g.color.b : "";
             line += c is Selectable s && !s.interactable ? " (not interactable)" : "";
             line += c is Slider slider ? " value=" + slider.value.ToString("0.##", CultureInfo.InvariantCulture) : "";
-            line += c is Animator a ? " " + string.Join(" ", a.integers.Select(i => i.Key + "=" + i.Value)) : "";
+            line += c is Animator a && a.integers.Count > 0 ? " " + string.Join(" ", a.integers.Select(i => i.Key + "=" + i.Value)) : "";
         }
         Console.WriteLine(line);
         foreach (Transform child in t.children)
