@@ -486,16 +486,7 @@ namespace UnityEngine
             foreach (var d in doomed.Where(d => d.Value <= now + 1e-6).ToList())
             {
                 doomed.Remove(d);
-                var go = d.Key as GameObject;
-                if (go != null)
-                {
-                    DestroyNow(go);
-                }
-                else if (d.Key is Component c && c)
-                {
-                    c.destroyed = true;
-                    c.gameObject.components.Remove(c);
-                }
+                DestroyNow((GameObject)d.Key);
             }
             Input.down.Clear();
             if (pendingScene != null)
