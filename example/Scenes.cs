@@ -121,7 +121,6 @@ static class Scenes
         cars.drive = Make<Button>("Drive", shop);
         cars.CostText = new[] { Make<Text>("Price", Make("PriceTag", shop)).gameObject };
         cars.BuyText = new[] { Make<Text>("BuyLabel", Make("BuyTag", shop), "BUY").gameObject };
-        cars.players = new[] { "Thunder", "Storm", "Blaze", "Shadow", "Spirit" };
         cars.VS_shiftpos = Make("Stand");
         cars.OriginalVS_Pos = At(Make("StandHome"), 0, 0, 20);
         cars.VS_shift_tar = Enumerable.Range(1, 5).Select(i => At(Make("StandSpot" + i), i * 3, 0, 5, 180)).ToArray();

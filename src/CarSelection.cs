@@ -25,10 +25,9 @@ public class CarSelection : MonoBehaviour {
 	public GameObject[] CostText,BuyText;
 	
 	/// <summary>
-	/// Display names; checkLockIcon reads players[carNumber-1], so only cars 1 to 4 have a name
-	/// here.
+	/// Display names; checkLockIcon reads players[carNumber-1], one for each of the five cars.
 	/// </summary>
-	public string[] players = new string[4]{"1","2","3","4"};
+	public string[] players = new string[5]{"1","2","3","4","5"};
 	/// <summary>
 	/// Index is the car number 1 to 5; slot 0 is unused. 1 means owned.
 	/// </summary>

@@ -641,9 +641,11 @@ public class GamePlay : MonoBehaviour
 
         yield return new WaitForSeconds(1f);
 
-        // Reschedules itself every second with no stop; Update hides the bar once its value
-        // reaches 0.
-        StartCoroutine(avoid_collision());
+        // Reschedules itself every second until the value reaches 0; Update then hides the bar.
+        if (ACslider.value > 0)
+        {
+            StartCoroutine(avoid_collision());
+        }
 
         if (!PlayerVehicle.GetComponent<HorseController>().AvoidCollision)
         {
@@ -927,8 +929,10 @@ public class GamePlay : MonoBehaviour
         // 20.
         if (levelname == currentlevel && currentlevel < 20)
         {
-            int tempvariable = PlayerPrefs.GetInt("Car1Level");
-            PlayerPrefs.SetInt("Car1Level", tempvariable + 1);
+            // Advance the counter that loadCar read for the mount in use.
+            string progress = CarNumber >= 1 && CarNumber <= 3 ? "Car" + CarNumber + "Level" : "LevelCompleted";
+            int tempvariable = PlayerPrefs.GetInt(progress);
+            PlayerPrefs.SetInt(progress, tempvariable + 1);
         }
 
         // Level 20 shows end state 0 instead of the normal complete state 1.

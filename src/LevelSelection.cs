@@ -8,7 +8,8 @@ public class LevelSelection : MonoBehaviour {
 	public float smooth;
 	private int LevelNumber;
 	/// <summary>
-	/// Highest unlocked mission is read from the "Car1Level" key, as an index that counts from 0.
+	/// Highest unlocked mission, as an index that counts from 0, is read from the mount's own
+	/// progress key, the one GamePlay.loadCar reads ("Car1Level" to "Car3Level", else "LevelCompleted").
 	/// </summary>
 	public static int LevelCompleted;
 
@@ -39,7 +40,8 @@ public class LevelSelection : MonoBehaviour {
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = false;
 		}
 		
-		for(int i=0; i<= PlayerPrefs.GetInt("Car1Level") ; i++ ){
+		string progress = player_name >= 1 && player_name <= 3 ? "Car" + player_name + "Level" : "LevelCompleted";
+		for(int i=0; i<= PlayerPrefs.GetInt(progress) ; i++ ){
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
 				
 			// Shows one star object per earned star; "Star_i" holds a count, so 3 turns on

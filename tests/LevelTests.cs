@@ -153,15 +153,18 @@ public class LevelTests
     }
 
     [Theory]
-    [InlineData(1, 0, "WIN", 1)]
-    [InlineData(1, 3, "WIN", 3)]
-    [InlineData(20, 19, "GAME WIN", 19)]
-    public void WinningTheNewestMissionUnlocksTheNext(int level, int unlocked, string title, int unlockedAfter)
+    [InlineData(1, 1, 0, "WIN", 1)]
+    [InlineData(1, 1, 3, "WIN", 3)]
+    [InlineData(2, 4, 3, "WIN", 4)]
+    [InlineData(1, 20, 19, "GAME WIN", 19)]
+    public void WinningTheNewestMissionUnlocksTheNext(int car, int level, int unlocked, string title, int unlockedAfter)
     {
-        using var run = Race(level, "Car1Level " + unlocked);
-        run.Do("trigger FinishLine Horse1(Clone)", "wait 2.6");
+        using var run = Race(level, "car " + car, "Car" + car + "Level " + unlocked);
+        run.Do("trigger FinishLine Horse" + car + "(Clone)", "wait 2.6");
         Assert.Equal(title, Text("Title"));
-        Assert.Equal(unlockedAfter, PlayerPrefs.GetInt("Car1Level"));
+        Assert.Equal(unlockedAfter, PlayerPrefs.GetInt("Car" + car + "Level"));
+        run.Do("call GamePlay.Level", "wait 0.1");
+        Assert.True(Get<Button>(unlockedAfter + 1 + "_Mission").interactable);
     }
 
     [Fact]

@@ -88,10 +88,10 @@ public class MenuTests
     {
         using var run = new Session("MainMenu", "UINumber 1", "Coin 600", "car1 1", "car 1");
         Assert.False(Shown("Prev"));
-        Assert.Equal(" Thunder", Text("HorseName"));
+        Assert.Equal(" 1", Text("HorseName"));
         run.Do("call CarSelection.right_bttn", "wait 0.1");
         Assert.True(Shown("Prev") && Shown("HorseModel2") && !Shown("HorseModel1"));
-        Assert.Equal(" Storm", Text("HorseName"));
+        Assert.Equal(" 2", Text("HorseName"));
         Assert.Equal(Game.Named("StandSpot2").transform.position, Game.Named("Stand").transform.position);
         Assert.Equal("500", Text("Price"));
         Assert.False(Get<Button>("Drive").interactable);
@@ -107,6 +107,8 @@ public class MenuTests
         Assert.Equal(2, PlayerPrefs.GetInt("car"));
         run.Do("call CarSelection.right_bttn", "call CarSelection.right_bttn", "call CarSelection.right_bttn");
         Assert.False(Shown("Next"));
+        Assert.Equal(" 5", Text("HorseName"));
+        Assert.Equal("2000", Text("Price"));
         run.Do("call CarSelection.Back_bttn");
         Assert.Equal(1, Get<Animator>("HorseShopPanel").GetInteger("In"));
     }
@@ -125,7 +127,7 @@ public class MenuTests
     [Fact]
     public void LevelSelectionUnlocksPagesAndLoadsTheChosenMission()
     {
-        using var run = new Session("MainMenu", "UINumber 2", "Car1Level 5", "Star_0 3", "Star_5 1", "Star_6 2");
+        using var run = new Session("MainMenu", "UINumber 2", "car 1", "Car1Level 5", "Star_0 3", "Star_5 1", "Star_6 2");
         run.Do("wait 0.1");
         Assert.True(Get<Button>("6_Mission").interactable);
         Assert.False(Get<Button>("7_Mission").interactable);
