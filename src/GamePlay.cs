@@ -923,6 +923,15 @@ public class GamePlay : MonoBehaviour
         Application.LoadLevel("MainMenu");
     }
 
+    /// <summary>
+    /// The saved progress counter of a mount, the one loadCar reads: "Car1Level" to "Car3Level",
+    /// else "LevelCompleted".
+    /// </summary>
+    public static string ProgressKey(int car)
+    {
+        return car >= 1 && car <= 3 ? "Car" + car + "Level" : "LevelCompleted";
+    }
+
     public void LevelComplete()
     {
         // Progress advances only when replaying the newest unlocked level, and never past level
@@ -930,7 +939,7 @@ public class GamePlay : MonoBehaviour
         if (levelname == currentlevel && currentlevel < 20)
         {
             // Advance the counter that loadCar read for the mount in use.
-            string progress = CarNumber >= 1 && CarNumber <= 3 ? "Car" + CarNumber + "Level" : "LevelCompleted";
+            string progress = ProgressKey(CarNumber);
             int tempvariable = PlayerPrefs.GetInt(progress);
             PlayerPrefs.SetInt(progress, tempvariable + 1);
         }

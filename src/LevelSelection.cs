@@ -9,7 +9,7 @@ public class LevelSelection : MonoBehaviour {
 	private int LevelNumber;
 	/// <summary>
 	/// Highest unlocked mission, as an index that counts from 0, is read from the mount's own
-	/// progress key, the one GamePlay.loadCar reads ("Car1Level" to "Car3Level", else "LevelCompleted").
+	/// progress counter, GamePlay.ProgressKey.
 	/// </summary>
 	public static int LevelCompleted;
 
@@ -40,7 +40,7 @@ public class LevelSelection : MonoBehaviour {
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = false;
 		}
 		
-		string progress = player_name >= 1 && player_name <= 3 ? "Car" + player_name + "Level" : "LevelCompleted";
+		string progress = GamePlay.ProgressKey(player_name);
 		for(int i=0; i<= PlayerPrefs.GetInt(progress) ; i++ ){
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
 				
