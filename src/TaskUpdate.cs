@@ -23,7 +23,7 @@ public class TaskUpdate : MonoBehaviour
     [HideInInspector] public bool Task1Done;
     [HideInInspector] public bool Task3Done;
     [HideInInspector] public int Rank;
-    string[] X = { "atleast", "exactly", "atmost", "atleast", "exactly", "atmost", "atleast", "exactly", "atmost", "atmost", "exactly", "atmost", "atmost", "atleast", "exactly", "exactly", "atleast", "exactly", "atleast", "atleast" };
+    string[] barrierRule = { "atleast", "exactly", "atmost", "atleast", "exactly", "atmost", "atleast", "exactly", "atmost", "atmost", "exactly", "atmost", "atmost", "atleast", "exactly", "exactly", "atleast", "exactly", "atleast", "atleast" };
     int[] barrier = { 2, 4, 5, 6, 7, 8, 10, 11, 12, 13, 5, 5, 10, 10, 10, 3, 7, 8, 11, 13 };
     int[] supposedrank = { 3, 2, 2, 1, 1, 3, 2, 2, 1, 1, 3, 2, 2, 1, 1, 2, 2, 1, 1, 1 };
     timer gettask3;
@@ -74,7 +74,7 @@ public class TaskUpdate : MonoBehaviour
     {
         TaskStatus2.text = "" + PlayerPrefs.GetInt("barrier") + "/" + barrier[currentlevel];
 
-        switch (X[currentlevel])
+        switch (barrierRule[currentlevel])
         {
             // Passing gates can't be undone, so this star is given as soon as the count reaches
             // the target (level 1: 2 gates).
