@@ -13,8 +13,8 @@ public class CarSelection : MonoBehaviour {
 	
 	private Vector3 newPosition;
 	
-	private GameObject carButton1;
-	private GameObject carButton2;
+	private GameObject prevButton;
+	private GameObject nextButton;
 	private GameObject carButton3;
 	
 	private int totalCoins;
@@ -68,14 +68,14 @@ public class CarSelection : MonoBehaviour {
 		TotalCoin.text = totalCoins+"";
 		// Prev and Next are looked up by name and must be active when this runs, or Find returns
 		// null.
-		carButton1 = GameObject.Find("Prev");
-		carButton2 = GameObject.Find("Next");
+		prevButton = GameObject.Find("Prev");
+		nextButton = GameObject.Find("Next");
 		carNumber = 1;
 		checkLockIcon();
 	}
 	void OnDisable() {
-		carButton1.SetActive(true);
-		carButton2.SetActive(true);
+		prevButton.SetActive(true);
+		nextButton.SetActive(true);
 	}
 	
 	/// <summary>
@@ -238,20 +238,20 @@ public class CarSelection : MonoBehaviour {
 	{
 		// Car 1 hides Prev and car 5 hides Next, keeping browsing within the five cars.
 		if(carNumber == 1){
-			carButton1.SetActive(false);
-			carButton2.SetActive(true);
+			prevButton.SetActive(false);
+			nextButton.SetActive(true);
 		}else if(carNumber == 2){
-			carButton1.SetActive(true);
-			carButton2.SetActive(true);
+			prevButton.SetActive(true);
+			nextButton.SetActive(true);
 		}else if(carNumber == 3){
-			carButton1.SetActive(true);
-			carButton2.SetActive(true);
+			prevButton.SetActive(true);
+			nextButton.SetActive(true);
 		}else if(carNumber == 4){
-			carButton1.SetActive(true);
-			carButton2.SetActive(true);
+			prevButton.SetActive(true);
+			nextButton.SetActive(true);
 		}else if(carNumber == 5){
-			carButton1.SetActive(true);
-			carButton2.SetActive(false);
+			prevButton.SetActive(true);
+			nextButton.SetActive(false);
 		}
 		for(int i=0;i<player.Length;i++){
 			player[i].SetActive(false);

@@ -71,7 +71,7 @@ public class GamePlay : MonoBehaviour
     [HideInInspector]
     public int life;
 
-    private int totalParking, totalParked, levelname, lastUi, totalCoin, levelscore;
+    private int totalParking, totalParked, newestLevel, lastUi, totalCoin, levelscore;
 
     //Postion
     private int[] tempObj, newvalue;
@@ -442,19 +442,19 @@ public class GamePlay : MonoBehaviour
         // CarNumber of at least 1.
         if (CarNumber == 1)
         {
-            levelname = PlayerPrefs.GetInt("Car1Level") + 1;
+            newestLevel = PlayerPrefs.GetInt("Car1Level") + 1;
         }
         else if (CarNumber == 2)
         {
-            levelname = PlayerPrefs.GetInt("Car2Level") + 1;
+            newestLevel = PlayerPrefs.GetInt("Car2Level") + 1;
         }
         else if (CarNumber == 3)
         {
-            levelname = PlayerPrefs.GetInt("Car3Level") + 1;
+            newestLevel = PlayerPrefs.GetInt("Car3Level") + 1;
         }
         else
         {
-            levelname = PlayerPrefs.GetInt("LevelCompleted") + 1;
+            newestLevel = PlayerPrefs.GetInt("LevelCompleted") + 1;
         }
 
         Instantiate(levelProps[trollyData.propsPosition[currentlevel - 1][0]], levelPropsPostion.transform.position, levelPropsPostion.transform.rotation);
@@ -489,9 +489,9 @@ public class GamePlay : MonoBehaviour
             }
             else
             {
-                GameObject w = Instantiate(Enemy_[trollyData.levelPath[currentlevel - 1][i]], _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.rotation) as GameObject;
-                w.transform.parent = EnemyContainer.transform;
-                parkingArea[parkingAreaAdded] = w;
+                GameObject enemy = Instantiate(Enemy_[trollyData.levelPath[currentlevel - 1][i]], _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][i]).transform.rotation) as GameObject;
+                enemy.transform.parent = EnemyContainer.transform;
+                parkingArea[parkingAreaAdded] = enemy;
                 parkingAreaAdded++;
             }
         }
@@ -936,7 +936,7 @@ public class GamePlay : MonoBehaviour
     {
         // Progress advances only when replaying the newest unlocked level, and never past level
         // 20.
-        if (levelname == currentlevel && currentlevel < 20)
+        if (newestLevel == currentlevel && currentlevel < 20)
         {
             // Advance the counter that loadCar read for the mount in use.
             string progress = ProgressKey(CarNumber);

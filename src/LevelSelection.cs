@@ -21,7 +21,7 @@ public class LevelSelection : MonoBehaviour {
 	
 	private Vector2 startPos;
 	
-	int player_name;
+	int carNumber;
 
 	//arrow prevoius or next level
 	public GameObject next, prev;
@@ -33,14 +33,14 @@ public class LevelSelection : MonoBehaviour {
 
 		Time.timeScale = 1f;
 		LevelNumber = 0;
-		player_name = PlayerPrefs.GetInt("car");
+		carNumber = PlayerPrefs.GetInt("car");
 
 		// Lock every mission except the first, then unlock 0 through the saved level.
 		for(int i=1; i<btnContainer.transform.childCount; i++ ){
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = false;
 		}
 		
-		string progress = GamePlay.ProgressKey(player_name);
+		string progress = GamePlay.ProgressKey(carNumber);
 		for(int i=0; i<= PlayerPrefs.GetInt(progress) ; i++ ){
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
 				

@@ -79,10 +79,10 @@ public class Setting : MonoBehaviour {
 
 	public void change_music()
 	{
-		float sfxVolume = music.value;
-		PlayerPrefs.SetFloat ("music",sfxVolume);
+		float musicVolume = music.value;
+		PlayerPrefs.SetFloat ("music",musicVolume);
 		print (PlayerPrefs.GetFloat ("music"));
-		bgsound.volume=sfxVolume;
+		bgsound.volume=musicVolume;
 	}
 
 

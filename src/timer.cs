@@ -18,8 +18,8 @@ public class timer : MonoBehaviour
     public static float timeLeft;
     public static float taskTime;
     public static float currentLevel;
-    private GamePlay timeupfunction;
-    private Text Timer;
+    private GamePlay gamePlay;
+    private Text timerText;
     TaskUpdate state;
     public bool startime = true;
 
@@ -32,8 +32,8 @@ public class timer : MonoBehaviour
         min = 0;
         hou = 0;
         startime = true;
-        timeupfunction = (GamePlay)FindObjectOfType(typeof(GamePlay));
-        Timer = gameObject.GetComponent<Text>();
+        gamePlay = (GamePlay)FindObjectOfType(typeof(GamePlay));
+        timerText = gameObject.GetComponent<Text>();
         state = (TaskUpdate)FindObjectOfType(typeof(TaskUpdate));
     }
 
@@ -42,11 +42,11 @@ public class timer : MonoBehaviour
     void Update()
     {
 
-        if (timeupfunction.GameStart)
+        if (gamePlay.GameStart)
         {
             // A timeType of 0 counts up and any other value counts down. Time moves only while
             // GameStart is set.
-            if (timeupfunction.timeType == 0)
+            if (gamePlay.timeType == 0)
             {
                 timeLeft += Time.deltaTime;
             }
@@ -82,7 +82,7 @@ public class timer : MonoBehaviour
             // Both values are floored to whole seconds, e.g. 12.7 and 30 show "12/30".
             timedis = Mathf.Floor(timeLeft).ToString();
             timeTask = Mathf.Floor(taskTime).ToString();
-            Timer.text = "" + timedis + "/" + timeTask;
+            timerText.text = "" + timedis + "/" + timeTask;
 
         }
        
