@@ -38,7 +38,7 @@ public class MainMenuBttn_Click : MonoBehaviour {
 		if (_isLoginOnce!= "True") {
 			PlayerPrefs.SetString("_isLoginOnce","True") ;
 			PlayerPrefs.SetFloat("SFXVolumeLevel",1f);
-			PlayerPrefs.SetFloat("VolumeLevel",.5f);
+			PlayerPrefs.SetFloat("VolumeLevel",DefaultVolumeLevel);
 			PlayerPrefs.SetInt("Controller",0);
 			PlayerPrefs.SetInt ("car1",1);
 			PlayerPrefs.SetInt ("car",1);

@@ -44,9 +44,9 @@ public class timer : MonoBehaviour
 
         if (gamePlay.GameStart)
         {
-            // A timeType of 0 counts up and any other value counts down. Time moves only while
+            // timeIncrease counts up and timeDecrease counts down. Time moves only while
             // GameStart is set.
-            if (gamePlay.timeType == 0)
+            if (gamePlay.timeType == GamePlay.TimeType.timeIncrease)
             {
                 timeLeft += Time.deltaTime;
             }
