@@ -98,19 +98,11 @@ public class CarSelection : MonoBehaviour {
 	/// Copies the car1..car5 ownership flags into iconOnOff; a missing key reads as 0, locked.
 	/// </summary>
 	void saveGameData() {
-		int car1 = PlayerPrefs.GetInt("car1");
-		int car2 = PlayerPrefs.GetInt("car2");
-		int car3 = PlayerPrefs.GetInt("car3");
-		int car4 = PlayerPrefs.GetInt("car4");
-		int car5 = PlayerPrefs.GetInt("car5");
-		
-		
-		
-		iconOnOff[1] = car1; 
-		iconOnOff[2] = car2;
-		iconOnOff[3] = car3;
-		iconOnOff[4] = car4;
-		iconOnOff[5] = car5;
+		iconOnOff[1] = PlayerPrefs.GetInt("car1"); 
+		iconOnOff[2] = PlayerPrefs.GetInt("car2");
+		iconOnOff[3] = PlayerPrefs.GetInt("car3");
+		iconOnOff[4] = PlayerPrefs.GetInt("car4");
+		iconOnOff[5] = PlayerPrefs.GetInt("car5");
 		
 		
 	}

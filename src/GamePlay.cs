@@ -360,9 +360,7 @@ public class GamePlay : MonoBehaviour
     {
         totalCoin += coinC;
 
-        int tempCoin = PlayerPrefs.GetInt("Coin") + coinC;
-
-        PlayerPrefs.SetInt("Coin", tempCoin);
+        PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + coinC);
 
         updateStatus();
     }
@@ -537,11 +535,9 @@ public class GamePlay : MonoBehaviour
         timer.currentLevel = currentlevel;
 
         // levelTimer is indexed by car and then by level, both counted from 1.
-        float levelTimer = trollyData.levelTimer[CarNumber - 1, (currentlevel - 1)];
-
         if (timeType == TimeType.timeDecrease)
         {
-            timer.timeLeft = (int)levelTimer;
+            timer.timeLeft = trollyData.levelTimer[CarNumber - 1, (currentlevel - 1)];
         }
         else
         {
@@ -712,9 +708,7 @@ public class GamePlay : MonoBehaviour
         {
             timer.timeLeft += 30;
 
-            int tempCoin = PlayerPrefs.GetInt("Coin");
-
-            PlayerPrefs.SetInt("Coin", tempCoin - 100);
+            PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") - 100);
 
             updateStatus();
 
@@ -776,9 +770,7 @@ public class GamePlay : MonoBehaviour
         {
             timer.timeLeft += 30;
 
-            int tempCoin = PlayerPrefs.GetInt("Coin");
-
-            PlayerPrefs.SetInt("Coin", tempCoin - 100);
+            PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") - 100);
 
             updateStatus();
 
@@ -940,8 +932,7 @@ public class GamePlay : MonoBehaviour
         {
             // Advance the counter that loadCar read for the mount in use.
             string progress = ProgressKey(CarNumber);
-            int tempvariable = PlayerPrefs.GetInt(progress);
-            PlayerPrefs.SetInt(progress, tempvariable + 1);
+            PlayerPrefs.SetInt(progress, PlayerPrefs.GetInt(progress) + 1);
         }
 
         // Level 20 shows end state 0 instead of the normal complete state 1.

@@ -40,8 +40,7 @@ public class LevelSelection : MonoBehaviour {
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = false;
 		}
 		
-		string progress = GamePlay.ProgressKey(carNumber);
-		for(int i=0; i<= PlayerPrefs.GetInt(progress) ; i++ ){
+		for(int i=0; i<= PlayerPrefs.GetInt(GamePlay.ProgressKey(carNumber)) ; i++ ){
 			btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
 				
 			// Shows one star object per earned star; "Star_i" holds a count, so 3 turns on

@@ -7,8 +7,7 @@ public class childcount : MonoBehaviour
 	void Start ()
     {
         // Counts direct children only, not deeper descendants.
-        int childCount = transform.childCount;
-        PlayerPrefs.SetInt("Totalbarrier", childCount); 	
+        PlayerPrefs.SetInt("Totalbarrier", transform.childCount); 	
 	}
 	
 	// Update is called once per frame
