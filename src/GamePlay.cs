@@ -438,22 +438,7 @@ public class GamePlay : MonoBehaviour
 
         // Unknown car numbers fall back to overall progress; Players[CarNumber - 1] still needs
         // CarNumber of at least 1.
-        if (CarNumber == 1)
-        {
-            newestLevel = PlayerPrefs.GetInt("Car1Level") + 1;
-        }
-        else if (CarNumber == 2)
-        {
-            newestLevel = PlayerPrefs.GetInt("Car2Level") + 1;
-        }
-        else if (CarNumber == 3)
-        {
-            newestLevel = PlayerPrefs.GetInt("Car3Level") + 1;
-        }
-        else
-        {
-            newestLevel = PlayerPrefs.GetInt("LevelCompleted") + 1;
-        }
+        newestLevel = PlayerPrefs.GetInt(ProgressKey(CarNumber)) + 1;
 
         Instantiate(levelProps[trollyData.propsPosition[currentlevel - 1][0]], levelPropsPostion.transform.position, levelPropsPostion.transform.rotation);
 
@@ -916,8 +901,8 @@ public class GamePlay : MonoBehaviour
     }
 
     /// <summary>
-    /// The saved progress counter of a mount, the one loadCar reads: "Car1Level" to "Car3Level",
-    /// else "LevelCompleted".
+    /// The saved progress counter of a mount, read by loadCar, LevelComplete and LevelSelection:
+    /// "Car1Level" to "Car3Level", else "LevelCompleted".
     /// </summary>
     public static string ProgressKey(int car)
     {
